@@ -1,0 +1,42 @@
+using MyApp.Domain.Entities;
+using System.Linq;
+using System.Threading.Tasks;
+using DevExpress.Data.ODataLinq.Helpers;
+using MyApp.Application.Features.ArticleFeatures.Queries.RequestsQueries;
+using MyApp.Application.Features.ArticleFeatures.Commons.Dtos;
+using FirebirdSql.Data.FirebirdClient;
+using MyApp.Application.Features.ArticleFeatures.Commands.RequestsCommands;
+using MyApp.Application.Features.ArticleFeatures.Projections;
+using MyApp.Articles.StdGridPlugin.Common.Server;
+using MyApp.Articles.StdSharedPlugin.Data.DTO;
+using MyApp.Articles.StdGridPlugin.Common.Mappings;
+using MyApp.Articles.StdGridPlugin.Commands.Delete;
+using MyApp.Articles.StdGridPlugin.Commands.Upsert;
+using MyApp.Articles.StdGridPlugin.Common.DbCtx;
+using MyApp.Articles.StdGridPlugin.Common.DbCtx.Data.DTO;
+using MyApp.Articles.StdGridPlugin.Data.Responses;
+using MyApp.Articles.StdGridPlugin.Models;
+using MyApp.Articles.StdGridPlugin.Server.QueryableLogic;
+using MyApp.Articles.StdSharedPlugin.Data.Responses;
+using MyApp.Common.Wrapper;
+
+namespace MyApp.Articles.StdGridPlugin.Facades;
+
+/// <summary>
+/// Data access behind the article grid screen.
+/// </summary>
+public interface IArticleGridFacade {
+
+    /// <summary>
+    /// Returns a queryable so the grid can compose paging and filtering before the query runs.
+    /// </summary>
+    public Task<IQueryable<ObtenirArticlesTabularRes>> LoadDataSourceAsync();
+
+    /// <summary>
+    /// Only the article code is passed; the company part of the key has to be supplied by the
+    /// implementation.
+    /// </summary>
+    Task<Result<EliminarArticleRes>> EliminarModelAsync(string codiArticle);
+
+
+}
