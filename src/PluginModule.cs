@@ -7,7 +7,6 @@ using MyApp.Articles.StdGridPlugin.Controllers;
 using MyApp.Articles.StdSharedPlugin.State;
 using MyApp.BlazorServer.Abstractions;
 using MyApp.CommonPlugin;
-using MyApp.CompositionRoot.DependencyInjection;
 using MyApp.Facade.UI.Infrastructure.DependencyInjection;
 using MyApp.FormPlugin.Abstractions;
 using MyApp.HtmlFragmentPlugin.Abstractions;

@@ -6,17 +6,10 @@ using MyApp.Application.Features.FamiliaFeatures.Projections;
 using MyApp.Application.Features.MagatzemFeatures.Projections;
 using MyApp.BlazorComponents;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
-using MyApp.BlazorServer.Abstractions.ViewControllers.Filters;
-using MyApp.BlazorServer.Abstractions.ViewControllers.MenuControllers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MyApp.Application.Features.ArticleFeatures.CommandQueries;
-using MyApp.Application.Features.FamiliaFeatures.CommandQueries;
-using MyApp.Application.Features.MagatzemFeatures.CommandQueries;
-using MyApp.Articles.StdGridPlugin.ViewControllers;
-using MyApp.Common.ConstantsApp;
 using MyApp.Common.Enums;
 
 namespace MyApp.Articles.StdGridPlugin.Components;
@@ -25,7 +18,7 @@ namespace MyApp.Articles.StdGridPlugin.Components;
 /// wiring come from the markup; the controller, its filter and the report source come from the base
 /// class.
 /// </summary>
-public class LlistatInventariDetallatSerieLot : LlistatInventariDetallatSerieLotBase
+public partial class LlistatInventariDetallatSerieLot : LlistatInventariDetallatSerieLotBase
 {
     /// <summary>
     /// Nothing at all is emitted while Controller is null. The loading panel, the print-type popup

@@ -1,23 +1,18 @@
 using AutoMapper;
 using DevExpress.Blazor;
 using DevExpress.Data.Filtering;
-using DevExpress.XtraDataProcessing;
-using DevExpress.XtraExport.Helpers;
-using DevExpress.XtraReports.Web.DocumentViewer;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
-using MyApp.Abstractions.Presentation;
 using MyApp.Application;
 using MyApp.Application.Abstractions;
 using MyApp.BlazorServer.Abstractions;
 using MyApp.Common;
 using MyApp.Domain;
 using MyApp.Facade.UI;
-using System.Linq.Dynamic.Core;
 
 namespace MyApp.Articles.StdGridPlugin.Components;
 
@@ -35,6 +30,10 @@ public partial class LlistatInventariDetallatSerieLot:IBaseComponent
     protected CurrentUserInfoService CurrentUserInfoService { get; set; } = default!;
     [Inject]
     protected ApiHttp ApiHttp { get; set; } = default!;
+
+    protected FiltreInventari Filtre { get; set; } = new();
+    protected bool FiltreIsValid { get; set; } = true;
+    protected string ErrorMessage { get; set; } = string.Empty;
     [Inject]
     protected NotificationService NotificationService { get; set; } = default!;
 

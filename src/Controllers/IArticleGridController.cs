@@ -1,27 +1,17 @@
 using System.Runtime.CompilerServices;
-using MyApp.Application.Features.ArticleFeatures.Commons.Dtos;
-using MyApp.Application.Features.TipusIvaFeatures.Projections;
-using MyApp.Articles.StdGridPlugin.Common.DbCtx.Data.DTO;
 using MyApp.Articles.StdGridPlugin.Data.Models;
 using DevExpress.Blazor;
 using DevExpress.XtraReports.UI;
 using MyApp.Articles.StdGridPlugin.Data.Requests;
 using MediatR;
-using MyApp.Application.Features.TipusIvaFeatures.Requests.Queries;
 using MyApp.Articles.StdSharedPlugin.App.Translations;
 using MyApp.Articles.StdGridPlugin.Data.Responses;
 using Microsoft.Extensions.Localization;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
-using MyApp.Articles.StdSharedPlugin.Data.Models;
 using MyApp.Domain.Entities;
 using AutoMapper;
 using MyApp.Articles.StdSharedPlugin.Data.Requests;
-using MyApp.Application.Features.GroupFactoryFeatures.Projections;
-using MyApp.Application.Features.SectionFeatures.Projections;
-using MyApp.Application.Features.TaxFeatures.Projections;
-using MyApp.Application.Features.TypeTaxFeatures.Projections;
 using MyApp.Articles.StdGridPlugin.Facades;
-using MyApp.BlazorServer.Abstractions.ViewControllers.Grids;
 using MyApp.Common.Wrapper;
 
 namespace MyApp.Articles.StdGridPlugin.Controllers;

@@ -1,6 +1,4 @@
 using MyApp.Articles.StdGridPlugin.Data.Models;
-using MyApp.Articles.StdGridPlugin.Helpers.Ioc;
-using MyApp.Articles.StdGridPlugin.Helpers.MappingProfiles;
 using DevExpress.Blazor;
 using DevExpress.XtraReports.UI;
 using Microsoft.Extensions.Localization;
@@ -9,22 +7,11 @@ using MyApp.Articles.StdGridPlugin.Data.Requests;
 using MyApp.Articles.StdSharedPlugin.App.Translations;
 using MyApp.Articles.StdGridPlugin.Data.Responses;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
-using MyApp.Articles.StdSharedPlugin.Data.Models;
 using MyApp.Application.Features.FamiliaFeatures.Projections;
-using MyApp.Application.Features.ConfigFeatures.Requests.Queries;
-using MyApp.Application.Features.FamiliaFeatures.Requests.Queries;
-using MyApp.Application.Features.MagatzemFeatures.Requests.Queries;
 using MyApp.Common.Enums;
 using MyApp.Articles.StdGridPlugin.Facades;
-using MyApp.Articles.StdGridPlugin.Common.UiHelpers;
-using MyApp.BlazorServer.Abstractions.ViewControllers.Grids;
-using MyApp.Application.Features.ArticleFeatures.Queries.RequestsQueries;
 using MyApp.Application.Features.MagatzemFeatures.Projections;
 using MyApp.Application.Features.ArticleFeatures.Projections;
-using MyApp.Application.Features.LiniaMagatzemFeatures.Projections;
-using MyApp.Application.Features.ArticleFeatures.Commons.Dtos;
-using MyApp.ReportPlugin.Abstractions.Data.Requests;
-using MyApp.Common.Constants;
 
 namespace MyApp.Articles.StdGridPlugin.Controllers;
 

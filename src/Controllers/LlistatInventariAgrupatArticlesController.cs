@@ -1,6 +1,5 @@
 using DevExpress.Blazor;
 using DevExpress.Data.Linq;
-using Dotnetsvcs.DbCtx.Abstractions.Services;
 using Microsoft.Extensions.Localization;
 using MyApp.Application.Features.ArticleFeatures.Projections;
 using MyApp.Application.Features.FamiliaFeatures.Projections;
@@ -9,7 +8,6 @@ using MyApp.Application.Features.SessioFeatures.Projections;
 using MyApp.Application.Infrastructure.Auth;
 using MyApp.Articles.StdGridPlugin.Data.Models;
 using MyApp.Articles.StdGridPlugin.Facades;
-using MyApp.Articles.StdGridPlugin.Helpers;
 using MyApp.Articles.StdSharedPlugin.App.Translations;
 using MyApp.Articles.StdSharedPlugin.Data.Requests;
 using MyApp.Articles.StdSharedPlugin.Data.Responses;

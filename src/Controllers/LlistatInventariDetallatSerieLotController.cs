@@ -3,7 +3,6 @@ using Microsoft.Extensions.Localization;
 using MyApp.Application.Features.ArticleFeatures.Projections;
 using MyApp.Application.Features.FamiliaFeatures.Projections;
 using MyApp.Application.Features.MagatzemFeatures.Projections;
-using MyApp.Application.Features.PaisFeatures.Projections;
 using MyApp.Articles.StdGridPlugin.Data.Models;
 using MyApp.Articles.StdGridPlugin.Facades;
 using MyApp.Articles.StdSharedPlugin.App.Translations;

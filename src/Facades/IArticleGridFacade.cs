@@ -1,22 +1,10 @@
 using MyApp.Domain.Entities;
 using System.Linq;
 using System.Threading.Tasks;
-using DevExpress.Data.ODataLinq.Helpers;
-using MyApp.Application.Features.ArticleFeatures.Queries.RequestsQueries;
-using MyApp.Application.Features.ArticleFeatures.Commons.Dtos;
 using FirebirdSql.Data.FirebirdClient;
-using MyApp.Application.Features.ArticleFeatures.Commands.RequestsCommands;
 using MyApp.Application.Features.ArticleFeatures.Projections;
-using MyApp.Articles.StdGridPlugin.Common.Server;
-using MyApp.Articles.StdSharedPlugin.Data.DTO;
-using MyApp.Articles.StdGridPlugin.Common.Mappings;
 using MyApp.Articles.StdGridPlugin.Commands.Delete;
-using MyApp.Articles.StdGridPlugin.Commands.Upsert;
-using MyApp.Articles.StdGridPlugin.Common.DbCtx;
-using MyApp.Articles.StdGridPlugin.Common.DbCtx.Data.DTO;
 using MyApp.Articles.StdGridPlugin.Data.Responses;
-using MyApp.Articles.StdGridPlugin.Models;
-using MyApp.Articles.StdGridPlugin.Server.QueryableLogic;
 using MyApp.Articles.StdSharedPlugin.Data.Responses;
 using MyApp.Common.Wrapper;
 

@@ -1,7 +1,6 @@
 using Dotnetsvcs.DbCtx.Abstractions;
 using Dotnetsvcs.DbCtx.Abstractions.Transactions;
 using MyApp.Articles.StdSharedPlugin.App.Translations;
-using MyApp.Application.Features.ArticleFeatures.Commons.Dtos;
 using MyApp.Articles.StdGridPlugin.Data.Requests;
 using MyApp.Articles.StdGridPlugin.Data.Responses;
 using MyApp.Articles.StdGridPlugin.Infrastructure;
@@ -11,7 +10,6 @@ using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
 using MediatR;
 using MyApp.Application.Infrastructure.DbMessages;
-using MyApp.Articles.StdGridPlugin.Server.QueryableLogic;
 
 namespace MyApp.Articles.StdGridPlugin.Commands.Delete;
 

@@ -1,6 +1,5 @@
 using MyApp.Articles.StdGridPlugin.Data.Models;
 using MyApp.Common;
-using MyApp.Common.Abstractions.Services;
 using MyApp.Common.Enums;
 using MyApp.Common.Wrapper;
 using Dotnetsvcs.Svc.Abstractions;
@@ -8,7 +7,6 @@ using MediatR;
 using MyApp.Domain.Entities;
 using Microsoft.EntityFrameworkCore;
 using System.Data.Common;
-using MyApp.Domain.Errors;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Localization;
 

@@ -5,7 +5,6 @@ using MyApp.Domain.Entities;
 using Microsoft.EntityFrameworkCore;
 using System.Data.Common;
 using MyApp.Common.Enums;
-using MyApp.Domain.Errors;
 using Microsoft.Extensions.Logging;
 using MyApp.Articles.StdSharedPlugin.Data.Responses;
 
