@@ -1,4 +1,9 @@
 using Autofac;
+using Autofac.Extensions.DependencyInjection;
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using MyApp.Articles.StdGridPlugin.Controllers;
 using FirebirdSql.Data.FirebirdClient;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Configuration;
@@ -70,4 +75,30 @@ public static class TestDb
     public static Task MovimentAsync(int empresa, int magatzem, string article, decimal quantitat, decimal preu, DateTime data, string serieLot = "") =>
         ScalarAsync("INSERT INTO MOVIMENTS (EMPRESA, MAGATZEM, ARTICLE, SERIE_LOT, DATA, QUANTITAT, PREU_COST) VALUES (@P0, @P1, @P2, @P3, @P4, @P5, @P6)",
             empresa, magatzem, article, serieLot, data, quantitat, preu);
+}
+
+/// <summary>
+/// A bunit context whose services come from one lifetime scope of the host's container, as a
+/// circuit gets them; the article controller navigates through the context's NavigationManager.
+/// </summary>
+public sealed class HostPage : IDisposable
+{
+    public HostPage()
+    {
+        Scope = TestHost.App.Services.GetAutofacRoot().BeginLifetimeScope();
+        Ctx.Services.AddScoped(sp => Scope.Resolve<IArticleGridController>(TypedParameter.From(sp.GetRequiredService<NavigationManager>())));
+        Ctx.Services.AddFallbackServiceProvider(new AutofacServiceProvider(Scope));
+    }
+
+    public ILifetimeScope Scope { get; }
+
+    public BunitContext Ctx { get; } = new();
+
+    public NavigationManager Navigation => Ctx.Services.GetRequiredService<NavigationManager>();
+
+    public void Dispose()
+    {
+        Ctx.Dispose();
+        Scope.Dispose();
+    }
 }
