@@ -34,7 +34,7 @@ namespace MyApp.Db.Contexts
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
-            modelBuilder.Entity<Article>().HasKey(a => new { a.CodiEmpresa, a.CodiArticle });
+            modelBuilder.Entity<Article>().ToTable("Articles").HasKey(a => new { a.CodiEmpresa, a.CodiArticle });
         }
     }
 }
