@@ -1,18 +1,15 @@
 using Autofac;
-using Autofac.Core;
 using AutoMapper.Contrib.Autofac.DependencyInjection;
 using MediatR.Extensions.Autofac.DependencyInjection;
 using MediatR.Extensions.Autofac.DependencyInjection.Builder;
 using MyApp.Articles.StdGridPlugin.Controllers;
 using MyApp.Articles.StdSharedPlugin.State;
-using MyApp.BlazorServer.Abstractions;
 using MyApp.CommonPlugin;
+using MyApp.CompositionRoot.DependencyInjection;
 using MyApp.Facade.UI.Infrastructure.DependencyInjection;
 using MyApp.FormPlugin.Abstractions;
 using MyApp.HtmlFragmentPlugin.Abstractions;
-using MyApp.ReportPlugin.Abstractions;
 using MyAppExt.Db.Contexts;
-using System.Reflection;
 
 namespace MyApp.Articles.StdGridPlugin;
 

@@ -30,9 +30,12 @@ public class ArticleScreenTests : IAsyncLifetime
 
     private static IRenderedComponent<ArticleGridView> Open(HostPage page, string uri)
     {
+        // As a navigation does, the page on view goes before the next one comes.
+        page.Ctx.DisposeComponentsAsync().Wait();
         page.Navigation.NavigateTo(uri);
         var view = page.Ctx.Render<ArticleGridView>();
         view.WaitForAssertion(() => Assert.NotEmpty(view.FindAll("tr.ads-grid-row")));
+        HostPage.Settle(view);
         return view;
     }
 
@@ -55,7 +58,7 @@ public class ArticleScreenTests : IAsyncLifetime
         Assert.Equal(new[] { "Codi", "Nom", "Unitat", "Família", "Tipus Iva", "Proveïdor", "Últim preu cost", "Existència", "Última compra" }, captions);
         Assert.Equal(Enumerable.Range(1, 10).Select(i => $"A{i:00}"), Codes(view));
         Assert.Equal("05/03/2026", Row(view, "A01").Children[9].TextContent.Trim());
-        view.Find("button.ads-grid-next").Click();
+        view.InvokeAsync(() => view.Find("button.ads-grid-next").Click()).Wait();
         Assert.Equal(new[] { "A11", "A12", "B01", "B02", "B03" }, Codes(view));
     }
 
@@ -64,20 +67,20 @@ public class ArticleScreenTests : IAsyncLifetime
     {
         using var page = new HostPage();
         var view = Open(page, "/articles");
-        view.Find("input[data-field=NomArticle]").Change("Article A");
-        view.Find("button.ads-grid-next").Click();
+        view.InvokeAsync(() => view.Find("input[data-field=NomArticle]").Change("Article A")).Wait();
+        view.InvokeAsync(() => view.Find("button.ads-grid-next").Click()).Wait();
         var state = page.Scope.Resolve<IArticleGridPageState>();
 
-        Row(view, "A11").QuerySelector("button[name=tt-edit-model]")!.Click();
+        view.InvokeAsync(() => Row(view, "A11").QuerySelector("button[name=tt-edit-model]")!.Click()).Wait();
         Assert.EndsWith($"/article_form/{await IdOf("A11")}", page.Navigation.Uri);
         Assert.Equal(1, state.GridPageIndex);
         Assert.Equal("Article A", state.GridFilter!.Values["NomArticle"]);
 
-        Row(view, "A12").QuerySelector("button[name=tt-clone-model]")!.Click();
+        view.InvokeAsync(() => Row(view, "A12").QuerySelector("button[name=tt-clone-model]")!.Click()).Wait();
         Assert.EndsWith($"/article_form/{await IdOf("A12")}?clone=true", page.Navigation.Uri);
 
         state.GridPageIndex = 0;
-        view.Find("button[name=tt-new-model]").Click();
+        view.InvokeAsync(() => view.Find("button[name=tt-new-model]").Click()).Wait();
         Assert.EndsWith("/article_form/", page.Navigation.Uri);
         Assert.Equal(1, state.GridPageIndex);
     }
@@ -87,9 +90,9 @@ public class ArticleScreenTests : IAsyncLifetime
     {
         using var page = new HostPage();
         var view = Open(page, "/articles");
-        view.Find("input[data-field=NomArticle]").Change("Article A");
-        view.Find("button.ads-grid-next").Click();
-        view.FindAll("tr.ads-grid-row")[0].QuerySelector("button[name=tt-edit-model]")!.Click();
+        view.InvokeAsync(() => view.Find("input[data-field=NomArticle]").Change("Article A")).Wait();
+        view.InvokeAsync(() => view.Find("button.ads-grid-next").Click()).Wait();
+        view.InvokeAsync(() => view.FindAll("tr.ads-grid-row")[0].QuerySelector("button[name=tt-edit-model]")!.Click()).Wait();
 
         var restored = Open(page, "/articles?reloadSettings=true");
         restored.WaitForAssertion(() => Assert.Equal(new[] { "A11", "A12" }, Codes(restored)));
@@ -107,19 +110,19 @@ public class ArticleScreenTests : IAsyncLifetime
         var view = Open(page, "/articles");
         var toasts = page.Scope.Resolve<AdsToastService>().Toasts;
 
-        Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click();
+        view.InvokeAsync(() => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click()).Wait();
         Assert.Equal("Vol eliminar aquest registre?", view.Find(".ads-popup-body").TextContent.Trim());
-        view.Find(".ads-popup-secondary").Click();
+        view.InvokeAsync(() => view.Find(".ads-popup-secondary").Click()).Wait();
         Assert.Empty(view.FindAll(".ads-popup"));
         Assert.Contains("A01", Codes(view));
 
-        Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click();
-        view.Find(".ads-popup-primary").Click();
+        view.InvokeAsync(() => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click()).Wait();
+        view.InvokeAsync(() => view.Find(".ads-popup-primary").Click()).Wait();
 
         view.WaitForAssertion(() => Assert.Equal("A02", Codes(view)[0]));
         Assert.Empty(view.FindAll(".ads-popup"));
         Assert.Equal((DbResultsMap.GetDbMessageMap(1), AdsToastLevel.Success), Assert.Single(toasts));
-        Assert.Equal(0, await TestDb.ScalarAsync("SELECT COUNT(*) FROM \"Articles\" WHERE \"CodiEmpresa\" = @P0 AND \"CodiArticle\" = 'A01'", Empresa));
+        Assert.Equal(0, await TestDb.CountArticlesAsync(Empresa, "A01"));
     }
 
     [Fact]
@@ -129,13 +132,15 @@ public class ArticleScreenTests : IAsyncLifetime
         using var page = new HostPage();
         var view = Open(page, "/articles");
 
-        Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click();
-        view.Find(".ads-popup-primary").Click();
+        view.InvokeAsync(() => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click()).Wait();
+        view.InvokeAsync(() => view.Find(".ads-popup-primary").Click()).Wait();
 
-        var toast = Assert.Single(page.Scope.Resolve<AdsToastService>().Toasts);
+        var toasts = page.Scope.Resolve<AdsToastService>().Toasts;
+        view.WaitForAssertion(() => Assert.Single(toasts));
+        var toast = toasts[0];
         Assert.Equal(AdsToastLevel.Error, toast.Level);
         Assert.NotEqual(DbResultsMap.GetDbMessageMap(-1), toast.Message);
         Assert.Contains("A01", Codes(view));
-        Assert.Equal(1, await TestDb.ScalarAsync("SELECT COUNT(*) FROM \"Articles\" WHERE \"CodiEmpresa\" = @P0 AND \"CodiArticle\" = 'A01'", Empresa));
+        Assert.Equal(1, await TestDb.CountArticlesAsync(Empresa, "A01"));
     }
 }

@@ -65,7 +65,7 @@ public class DataRequestTests : IAsyncLifetime
         Assert.True(deleted.Succeeded);
         Assert.Equal(1, deleted.Data.ResultCode);
         Assert.Equal(DbResultsMap.GetDbMessageMap(1), deleted.Messages.Single());
-        Assert.Equal(0, await TestDb.ScalarAsync("SELECT COUNT(*) FROM \"Articles\" WHERE \"CodiEmpresa\" = @P0", Empresa));
+        Assert.Equal(0, await TestDb.CountArticlesAsync(Empresa, "A1"));
         Assert.False(missing.Succeeded);
         Assert.Equal(DbResultsMap.GetDbMessageMap(0), missing.Messages.Single());
     }
@@ -82,7 +82,7 @@ public class DataRequestTests : IAsyncLifetime
         Assert.True(result.Data.ResultCode < 0);
         Assert.Equal(DbResultsMap.GetDbMessageMap(result.Data.ResultCode), result.Messages.Single());
         Assert.NotEqual(DbResultsMap.GetDbMessageMap(-1), result.Messages.Single());
-        Assert.Equal(1, await TestDb.ScalarAsync("SELECT COUNT(*) FROM \"Articles\" WHERE \"CodiEmpresa\" = @P0", Empresa));
+        Assert.Equal(1, await TestDb.CountArticlesAsync(Empresa, "A1"));
     }
 
     [Fact]

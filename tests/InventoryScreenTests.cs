@@ -36,6 +36,7 @@ public class InventoryScreenTests : IAsyncLifetime
     {
         var listing = page.Ctx.Render<T>();
         listing.WaitForAssertion(() => Assert.Equal("-1 Tots els Magatzems Detallats", ComboText(listing, "magatzem_combobox")));
+        HostPage.Settle(listing);
         return listing;
     }
 
@@ -44,17 +45,21 @@ public class InventoryScreenTests : IAsyncLifetime
 
     private static void Choose<T>(IRenderedComponent<T> listing, string id, string codi) where T : IComponent
     {
-        listing.Find($"#{id} button.ads-combobox-toggle").Click();
-        listing.FindAll($"#{id} tr.ads-combobox-item").First(r => r.Children[0].TextContent.Trim() == codi).Click();
+        Act(listing, () => listing.Find($"#{id} button.ads-combobox-toggle").Click());
+        Act(listing, () => listing.FindAll($"#{id} tr.ads-combobox-item").First(r => r.Children[0].TextContent.Trim() == codi).Click());
     }
 
+    /// <summary>Finds and fires in one step, so no render comes in between.</summary>
+    private static void Act<T>(IRenderedComponent<T> listing, Action action) where T : IComponent =>
+        listing.InvokeAsync(action).Wait();
+
     private static void Click<T>(IRenderedComponent<T> listing, string text) where T : IComponent =>
-        listing.FindAll("button").First(b => b.TextContent.Trim() == text).Click();
+        Act(listing, () => listing.FindAll("button").First(b => b.TextContent.Trim() == text).Click());
 
     private static List<string> Rows<T>(IRenderedComponent<T> listing, int column) where T : IComponent =>
         listing.FindAll("tr.ads-grid-row").Select(r => r.Children[column].TextContent.Trim()).ToList();
 
-    private static void FilterAndSearch<T>(string[] rows, string[] lots) where T : IComponent
+    private static void FilterAndSearch<T>(int tipusAmbData, string[] rows, string[] lots) where T : IComponent
     {
         using var page = new HostPage();
         var listing = Open<T>(page);
@@ -65,14 +70,15 @@ public class InventoryScreenTests : IAsyncLifetime
         Assert.Equal(new[] { "Actual", "Inventari a data fi", "Tancament de data" }, tipus.Select(l => l.TextContent.Trim()));
         Assert.True(listing.Find("#tipusinventari_radio input").HasAttribute("checked"));
         Assert.True(listing.Find("#datafi_dateedit").HasAttribute("disabled"));
-        listing.FindAll("#tipusinventari_radio input")[2].Change(true);
+        Act(listing, () => listing.FindAll("#tipusinventari_radio input")[tipusAmbData].Change(true));
         Assert.False(listing.Find("#datafi_dateedit").HasAttribute("disabled"));
-        listing.FindAll("#tipusinventari_radio input")[0].Change(true);
+        Act(listing, () => listing.FindAll("#tipusinventari_radio input")[0].Change(true));
 
         Choose(listing, "familiaini_combobox", "F2");
-        listing.Find("#articleini_combobox button.ads-combobox-toggle").Click();
-        Assert.Equal(new[] { "B1", "Z1" }, listing.FindAll("#articleini_combobox tr.ads-combobox-item").Select(r => r.Children[0].TextContent.Trim()));
-        listing.Find("#articleini_combobox button.ads-combobox-toggle").Click();
+        Act(listing, () => listing.Find("#articleini_combobox button.ads-combobox-toggle").Click());
+        listing.WaitForAssertion(() => Assert.Equal(new[] { "B1", "Z1" },
+            listing.FindAll("#articleini_combobox tr.ads-combobox-item").Select(r => r.Children[0].TextContent.Trim())));
+        Act(listing, () => listing.Find("#articleini_combobox button.ads-combobox-toggle").Click());
         Choose(listing, "familiaini_combobox", "F1");
 
         Click(listing, "Buscar");
@@ -81,7 +87,7 @@ public class InventoryScreenTests : IAsyncLifetime
         var sums = listing.FindAll("tr.ads-grid-group .ads-grid-summary[data-field=PreuCost]").Select(s => s.TextContent);
         Assert.Collection(sums, f1 => Assert.Contains(26m.ToString("N4"), f1), f2 => Assert.Contains(15m.ToString("N4"), f2));
 
-        listing.Find("#veureexistenciazero_checkbox").Change(true);
+        Act(listing, () => listing.Find("#veureexistenciazero_checkbox").Change(true));
         Click(listing, "Buscar");
         listing.WaitForAssertion(() => Assert.Contains("Z1", Rows(listing, 3)));
     }
@@ -92,19 +98,20 @@ public class InventoryScreenTests : IAsyncLifetime
         var listing = Open<T>(page);
         Click(listing, "Buscar");
         listing.WaitForAssertion(() => Assert.NotEmpty(listing.FindAll("tr.ads-grid-row")));
+        HostPage.Settle(listing);
         var imprimir = () => listing.FindAll("button").First(b => b.TextContent.Trim() == "Imprimir");
         Assert.True(imprimir().HasAttribute("disabled"));
 
-        listing.FindAll("input.ads-grid-select")[0].Change(true);
-        listing.FindAll("input.ads-grid-select")[1].Change(true);
+        Act(listing, () => listing.FindAll("input.ads-grid-select")[0].Change(true));
+        Act(listing, () => listing.FindAll("input.ads-grid-select")[1].Change(true));
         Assert.False(imprimir().HasAttribute("disabled"));
-        imprimir().Click();
-        Assert.Equal(opcions, listing.FindAll(".ads-popup label").Select(l => l.TextContent.Trim()));
-        listing.Find(".ads-popup-secondary").Click();
+        Act(listing, () => imprimir().Click());
+        Assert.Equal(opcions, listing.FindAll(".ads-popup .dx-radio-item").Select(l => l.TextContent.Trim()));
+        Act(listing, () => listing.Find(".ads-popup-secondary").Click());
         Assert.Empty(listing.FindAll(".ads-popup"));
 
-        imprimir().Click();
-        listing.Find(".ads-popup-primary").Click();
+        Act(listing, () => imprimir().Click());
+        Act(listing, () => listing.Find(".ads-popup-primary").Click());
         listing.WaitForAssertion(() => Assert.Equal($"{title} - Actual -", listing.Find(".report-title").TextContent.Trim()));
         Assert.Empty(listing.FindAll(".ads-popup"));
         Assert.Equal(new[]
@@ -115,17 +122,17 @@ public class InventoryScreenTests : IAsyncLifetime
         Assert.Equal(opcions[0], listing.Find(".report-print-type").TextContent.Trim());
         Assert.Equal(2, listing.FindAll("table.report-rows tbody tr").Count);
 
-        listing.Find(".ads-report-popup-close").Click();
+        Act(listing, () => listing.Find(".ads-report-popup-close").Click());
         Assert.Empty(listing.FindAll(".ads-report-popup"));
     }
 
     [Fact]
     public void Grouped_listing_starts_from_the_initial_filter_and_shows_stock_grouped_by_family() =>
-        FilterAndSearch<LlistatInventariAgrupatArticles>(new[] { "A1", "A2", "B1" }, Array.Empty<string>());
+        FilterAndSearch<LlistatInventariAgrupatArticles>(2, new[] { "A1", "A2", "B1" }, Array.Empty<string>());
 
     [Fact]
     public void Serial_lot_listing_starts_from_the_initial_filter_and_shows_a_row_per_lot() =>
-        FilterAndSearch<LlistatInventariDetallatSerieLot>(new[] { "A1", "A1", "A2", "B1" }, new[] { "L1", "L2", "", "" });
+        FilterAndSearch<LlistatInventariDetallatSerieLot>(1, new[] { "A1", "A1", "A2", "B1" }, new[] { "L1", "L2", "", "" });
 
     [Fact]
     public void Grouped_listing_prints_the_selected_rows() =>

@@ -56,7 +56,7 @@ public class PluginContainerTests
 
         var layout = ctx.Render<MainLayout>(p => p.Add(l => l.Body, (RenderFragment)(b => b.AddContent(0, "pàgina"))));
 
-        var links = layout.FindAll("nav a").Select(a => (a.GetAttribute("href"), a.TextContent.Trim())).ToList();
+        var links = layout.FindAll("nav a").Select(a => (a.GetAttribute("href")!, a.TextContent.Trim())).ToList();
         Assert.Equal(new[] { ("articles", "Articles"), ("llistat_inventari", "Llistat d'inventari") }, links);
     }
 

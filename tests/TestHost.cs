@@ -28,7 +28,7 @@ public static class TestHost
     public static WebApplication Build(Action<ContainerBuilder>? configure = null)
     {
         var builder = HostSetup.CreateBuilder(new[] { "--environment", "Test" });
-        if (configure is not null) builder.Host.ConfigureContainer(configure);
+        if (configure is not null) builder.Host.ConfigureContainer<ContainerBuilder>((_, container) => configure(container));
         return builder.Build();
     }
 }
@@ -48,6 +48,9 @@ public static class TestDb
         for (var i = 0; i < values.Length; i++) command.Parameters.Add(new FbParameter($"@P{i}", values[i]));
         return await command.ExecuteScalarAsync();
     }
+
+    public static async Task<int> CountArticlesAsync(int empresa, string codi) =>
+        Convert.ToInt32(await ScalarAsync("SELECT COUNT(*) FROM \"Articles\" WHERE \"CodiEmpresa\" = @P0 AND \"CodiArticle\" = @P1", empresa, codi));
 
     public static async Task ClearAsync(params int[] empreses)
     {
@@ -86,7 +89,7 @@ public sealed class HostPage : IDisposable
     public HostPage()
     {
         Scope = TestHost.App.Services.GetAutofacRoot().BeginLifetimeScope();
-        Ctx.Services.AddScoped(sp => Scope.Resolve<IArticleGridController>(TypedParameter.From(sp.GetRequiredService<NavigationManager>())));
+        Ctx.Services.AddTransient(sp => Scope.Resolve<IArticleGridController>(TypedParameter.From(sp.GetRequiredService<NavigationManager>())));
         Ctx.Services.AddFallbackServiceProvider(new AutofacServiceProvider(Scope));
     }
 
@@ -95,6 +98,13 @@ public sealed class HostPage : IDisposable
     public BunitContext Ctx { get; } = new();
 
     public NavigationManager Navigation => Ctx.Services.GetRequiredService<NavigationManager>();
+
+    /// <summary>
+    /// Waits until the renderer has run what it has queued, such as the rest of a lifecycle method
+    /// whose rendering a test has just seen.
+    /// </summary>
+    public static void Settle<T>(IRenderedComponent<T> component) where T : IComponent =>
+        component.InvokeAsync(() => { }).Wait();
 
     public void Dispose()
     {

@@ -1,9 +1,7 @@
-using DevExpress.Blazor;
 
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
-using MyApp.BlazorComponents;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
 
 

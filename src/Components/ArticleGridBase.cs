@@ -1,10 +1,7 @@
-using MyApp.Application.Features.ArticleFeatures.Projections;
 using Microsoft.AspNetCore.Components;
-using MyApp.BlazorServer.Abstractions.ViewControllers;
 using MyApp.Articles.StdGridPlugin.Controllers;
 using DevExpress.Data.Filtering;
 using MyApp.Articles.StdSharedPlugin.State;
-using MyApp.Articles.StdSharedPlugin.Data.Responses;
 
 namespace MyApp.Articles.StdGridPlugin.Components
 {

@@ -1,11 +1,7 @@
-using DevExpress.Blazor;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Forms;
 using MyApp.Application.Features.ArticleFeatures.Projections;
 using MyApp.Application.Features.FamiliaFeatures.Projections;
 using MyApp.Application.Features.MagatzemFeatures.Projections;
-using MyApp.BlazorComponents;
-using MyApp.BlazorServer.Abstractions.ViewControllers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

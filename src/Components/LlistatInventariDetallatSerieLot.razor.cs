@@ -1,18 +1,8 @@
 using AutoMapper;
-using DevExpress.Blazor;
-using DevExpress.Data.Filtering;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Forms;
-using Microsoft.AspNetCore.Components.Web;
-using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
-using MyApp.Application;
-using MyApp.Application.Abstractions;
 using MyApp.BlazorServer.Abstractions;
-using MyApp.Common;
-using MyApp.Domain;
-using MyApp.Facade.UI;
 
 namespace MyApp.Articles.StdGridPlugin.Components;
 

@@ -1,10 +1,7 @@
 using Microsoft.AspNetCore.Components;
-using Microsoft.Extensions.Localization;
 using MyApp.Application.Infrastructure.Auth;
 using MyApp.Articles.StdGridPlugin.Controllers;
-using MyApp.BlazorServer.Abstractions.ViewControllers;
 using DevExpress.XtraReports.UI;
-using MyApp.Articles.StdGridPlugin.Data.Models;
 using MyApp.CommonPlugin;
 using MyApp.ReportPlugin.Abstractions;
 using System.Linq;

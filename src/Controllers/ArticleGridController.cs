@@ -3,16 +3,12 @@ using DevExpress.Data.Linq;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MyApp.Application.Infrastructure.Services;
-using MyApp.Articles.StdGridPlugin.Data.Projections;
-using MyApp.Articles.StdGridPlugin.Data.Responses;
 using MyApp.Articles.StdGridPlugin.Facades;
 using MyApp.Articles.StdSharedPlugin.App.Translations;
 using MyApp.Articles.StdSharedPlugin.Data.Requests;
-using MyApp.BlazorServer.Abstractions.ViewControllers;
 using MyApp.Common.Data.Models;
 using MyApp.Common.Services;
 using MyApp.Common.Wrapper;
-using System.Linq.Expressions;
 
 namespace MyApp.Articles.StdGridPlugin.Controllers
 {

@@ -1,18 +1,5 @@
-using System.Runtime.CompilerServices;
-using MyApp.Articles.StdGridPlugin.Data.Models;
-using DevExpress.Blazor;
-using DevExpress.XtraReports.UI;
-using MyApp.Articles.StdGridPlugin.Data.Requests;
-using MediatR;
-using MyApp.Articles.StdSharedPlugin.App.Translations;
-using MyApp.Articles.StdGridPlugin.Data.Responses;
-using Microsoft.Extensions.Localization;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
-using MyApp.Domain.Entities;
-using AutoMapper;
 using MyApp.Articles.StdSharedPlugin.Data.Requests;
-using MyApp.Articles.StdGridPlugin.Facades;
-using MyApp.Common.Wrapper;
 
 namespace MyApp.Articles.StdGridPlugin.Controllers;
 

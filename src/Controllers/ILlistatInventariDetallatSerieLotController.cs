@@ -1,15 +1,7 @@
 using MyApp.Articles.StdGridPlugin.Data.Models;
-using DevExpress.Blazor;
-using DevExpress.XtraReports.UI;
-using Microsoft.Extensions.Localization;
-using MyApp.Application.Infrastructure.DbMessages;
-using MyApp.Articles.StdGridPlugin.Data.Requests;
-using MyApp.Articles.StdSharedPlugin.App.Translations;
-using MyApp.Articles.StdGridPlugin.Data.Responses;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
 using MyApp.Application.Features.FamiliaFeatures.Projections;
 using MyApp.Common.Enums;
-using MyApp.Articles.StdGridPlugin.Facades;
 using MyApp.Application.Features.MagatzemFeatures.Projections;
 using MyApp.Application.Features.ArticleFeatures.Projections;
 

@@ -9,16 +9,11 @@ using MyApp.Application.Infrastructure.Auth;
 using MyApp.Articles.StdGridPlugin.Data.Models;
 using MyApp.Articles.StdGridPlugin.Facades;
 using MyApp.Articles.StdSharedPlugin.App.Translations;
-using MyApp.Articles.StdSharedPlugin.Data.Requests;
 using MyApp.Articles.StdSharedPlugin.Data.Responses;
-using MyApp.BlazorComponents;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
-using MyApp.Common.Data.Models;
 using MyApp.Common.Enums;
 using MyApp.Common.Extensions;
-using MyApp.Common.Wrapper;
 using System.ComponentModel.DataAnnotations;
-using System.Linq.Expressions;
 
 namespace MyApp.Articles.StdGridPlugin.Controllers
 {

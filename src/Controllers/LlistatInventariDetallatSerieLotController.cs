@@ -7,7 +7,6 @@ using MyApp.Articles.StdGridPlugin.Data.Models;
 using MyApp.Articles.StdGridPlugin.Facades;
 using MyApp.Articles.StdSharedPlugin.App.Translations;
 using MyApp.Articles.StdSharedPlugin.Data.Responses;
-using MyApp.BlazorComponents;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
 using MyApp.Common.Enums;
 using MyApp.Common.Extensions;

@@ -1,4 +1,3 @@
-using MyApp.Application.Features.ArticleFeatures.Services;
 using MyApp.Application.Infrastructure.Auth;
 using MyApp.Articles.StdGridPlugin.Data.Requests;
 using MyApp.Articles.StdGridPlugin.Data.Responses;

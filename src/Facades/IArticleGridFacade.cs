@@ -1,11 +1,9 @@
-using MyApp.Domain.Entities;
 using System.Linq;
 using System.Threading.Tasks;
 using FirebirdSql.Data.FirebirdClient;
 using MyApp.Application.Features.ArticleFeatures.Projections;
 using MyApp.Articles.StdGridPlugin.Commands.Delete;
 using MyApp.Articles.StdGridPlugin.Data.Responses;
-using MyApp.Articles.StdSharedPlugin.Data.Responses;
 using MyApp.Common.Wrapper;
 
 namespace MyApp.Articles.StdGridPlugin.Facades;

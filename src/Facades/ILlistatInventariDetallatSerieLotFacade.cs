@@ -1,4 +1,3 @@
-using MyApp.Domain.Entities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

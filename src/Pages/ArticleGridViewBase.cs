@@ -1,14 +1,6 @@
-using DevExpress.Blazor;
-using DevExpress.Data;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.WebUtilities;
 using Microsoft.Extensions.Localization;
-using MyApp.Articles.StdGridPlugin.Controllers;
-using MyApp.Articles.StdGridPlugin.Data.Models;
-using MyApp.Articles.StdGridPlugin.Data.Requests;
-using MyApp.Articles.StdGridPlugin.Data.Responses;
-using MyApp.Articles.StdSharedPlugin.State;
-using MyApp.Common.Wrapper;
 
 namespace MyApp.Articles.StdGridPlugin.Pages;
 

@@ -3,7 +3,6 @@ using MyApp.Application.Features.ArticleFeatures.Projections;
 using MyApp.Application.Features.FamiliaFeatures.Projections;
 using MyApp.Application.Features.MagatzemFeatures.Projections;
 using MyApp.Common.Enums;
-using System.ComponentModel.DataAnnotations;
 
 namespace MyApp.Articles.StdGridPlugin.Data.Models;
 

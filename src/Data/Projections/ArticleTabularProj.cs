@@ -1,5 +1,4 @@
 using Dotnetsvcs.DbCtx.Abstractions;
-using Dotnetsvcs.Svc.Abstractions;
 using MyApp.Articles.StdGridPlugin.Data.Responses;
 using MyApp.Domain.Entities;
 using System.Linq.Expressions;

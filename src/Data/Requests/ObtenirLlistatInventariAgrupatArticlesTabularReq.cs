@@ -1,14 +1,6 @@
-using MyApp.Articles.StdGridPlugin.Data.Models;
-using MyApp.Common;
 using MyApp.Common.Enums;
 using MyApp.Common.Wrapper;
-using Dotnetsvcs.Svc.Abstractions;
 using MediatR;
-using MyApp.Domain.Entities;
-using Microsoft.EntityFrameworkCore;
-using System.Data.Common;
-using Microsoft.Extensions.Logging;
-using Microsoft.Extensions.Localization;
 
 namespace MyApp.Articles.StdGridPlugin.Data.Requests;
 

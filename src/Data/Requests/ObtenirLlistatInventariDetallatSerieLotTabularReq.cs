@@ -1,11 +1,6 @@
 using MyApp.Common.Wrapper;
-using Dotnetsvcs.Svc.Abstractions;
 using MediatR;
-using MyApp.Domain.Entities;
-using Microsoft.EntityFrameworkCore;
-using System.Data.Common;
 using MyApp.Common.Enums;
-using Microsoft.Extensions.Logging;
 using MyApp.Articles.StdSharedPlugin.Data.Responses;
 
 
