@@ -3,7 +3,10 @@ using MyApp.Articles.StdGridPlugin;
 using MyApp.Host;
 using MyApp.Host.Components;
 
-var app = HostSetup.CreateBuilder(args).Build();
+var builder = HostSetup.CreateBuilder(args);
+// The host runs from its build output, whatever the environment.
+builder.WebHost.UseStaticWebAssets();
+var app = builder.Build();
 
 app.UseAntiforgery();
 app.MapStaticAssets();
