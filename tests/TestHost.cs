@@ -88,6 +88,8 @@ public sealed class HostPage : IDisposable
 {
     public HostPage()
     {
+        // The first pages of a run wait for a cold database and JIT.
+        BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         Scope = TestHost.App.Services.GetAutofacRoot().BeginLifetimeScope();
         Ctx.Services.AddTransient(sp => Scope.Resolve<IArticleGridController>(TypedParameter.From(sp.GetRequiredService<NavigationManager>())));
         Ctx.Services.AddFallbackServiceProvider(new AutofacServiceProvider(Scope));
