@@ -31,7 +31,7 @@ public class ArticleScreenTests : IAsyncLifetime
     private static IRenderedComponent<ArticleGridView> Open(HostPage page, string uri)
     {
         // As a navigation does, the page on view goes before the next one comes.
-        page.Ctx.DisposeComponentsAsync().Wait();
+        page.Ctx.DisposeComponentsAsync().GetAwaiter().GetResult();
         page.Navigation.NavigateTo(uri);
         var view = page.Ctx.Render<ArticleGridView>();
         view.WaitForAssertion(() => Assert.NotEmpty(view.FindAll("tr.ads-grid-row")));
@@ -58,7 +58,7 @@ public class ArticleScreenTests : IAsyncLifetime
         Assert.Equal(new[] { "Codi", "Nom", "Unitat", "Família", "Tipus Iva", "Proveïdor", "Últim preu cost", "Existència", "Última compra" }, captions);
         Assert.Equal(Enumerable.Range(1, 10).Select(i => $"A{i:00}"), Codes(view));
         Assert.Equal("05/03/2026", Row(view, "A01").Children[9].TextContent.Trim());
-        view.InvokeAsync(() => view.Find("button.ads-grid-next").Click()).Wait();
+        HostPage.Act(view, () => view.Find("button.ads-grid-next").Click());
         Assert.Equal(new[] { "A11", "A12", "B01", "B02", "B03" }, Codes(view));
     }
 
@@ -67,20 +67,20 @@ public class ArticleScreenTests : IAsyncLifetime
     {
         using var page = new HostPage();
         var view = Open(page, "/articles");
-        view.InvokeAsync(() => view.Find("input[data-field=NomArticle]").Change("Article A")).Wait();
-        view.InvokeAsync(() => view.Find("button.ads-grid-next").Click()).Wait();
+        HostPage.Act(view, () => view.Find("input[data-field=NomArticle]").Change("Article A"));
+        HostPage.Act(view, () => view.Find("button.ads-grid-next").Click());
         var state = page.Scope.Resolve<IArticleGridPageState>();
 
-        view.InvokeAsync(() => Row(view, "A11").QuerySelector("button[name=tt-edit-model]")!.Click()).Wait();
+        HostPage.Act(view, () => Row(view, "A11").QuerySelector("button[name=tt-edit-model]")!.Click());
         Assert.EndsWith($"/article_form/{await IdOf("A11")}", page.Navigation.Uri);
         Assert.Equal(1, state.GridPageIndex);
         Assert.Equal("Article A", state.GridFilter!.Values["NomArticle"]);
 
-        view.InvokeAsync(() => Row(view, "A12").QuerySelector("button[name=tt-clone-model]")!.Click()).Wait();
+        HostPage.Act(view, () => Row(view, "A12").QuerySelector("button[name=tt-clone-model]")!.Click());
         Assert.EndsWith($"/article_form/{await IdOf("A12")}?clone=true", page.Navigation.Uri);
 
         state.GridPageIndex = 0;
-        view.InvokeAsync(() => view.Find("button[name=tt-new-model]").Click()).Wait();
+        HostPage.Act(view, () => view.Find("button[name=tt-new-model]").Click());
         Assert.EndsWith("/article_form/", page.Navigation.Uri);
         Assert.Equal(1, state.GridPageIndex);
     }
@@ -90,9 +90,9 @@ public class ArticleScreenTests : IAsyncLifetime
     {
         using var page = new HostPage();
         var view = Open(page, "/articles");
-        view.InvokeAsync(() => view.Find("input[data-field=NomArticle]").Change("Article A")).Wait();
-        view.InvokeAsync(() => view.Find("button.ads-grid-next").Click()).Wait();
-        view.InvokeAsync(() => view.FindAll("tr.ads-grid-row")[0].QuerySelector("button[name=tt-edit-model]")!.Click()).Wait();
+        HostPage.Act(view, () => view.Find("input[data-field=NomArticle]").Change("Article A"));
+        HostPage.Act(view, () => view.Find("button.ads-grid-next").Click());
+        HostPage.Act(view, () => view.FindAll("tr.ads-grid-row")[0].QuerySelector("button[name=tt-edit-model]")!.Click());
 
         var restored = Open(page, "/articles?reloadSettings=true");
         restored.WaitForAssertion(() => Assert.Equal(new[] { "A11", "A12" }, Codes(restored)));
@@ -110,14 +110,14 @@ public class ArticleScreenTests : IAsyncLifetime
         var view = Open(page, "/articles");
         var toasts = page.Scope.Resolve<AdsToastService>().Toasts;
 
-        view.InvokeAsync(() => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click()).Wait();
+        HostPage.Act(view, () => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click());
         Assert.Equal("Vol eliminar aquest registre?", view.Find(".ads-popup-body").TextContent.Trim());
-        view.InvokeAsync(() => view.Find(".ads-popup-secondary").Click()).Wait();
+        HostPage.Act(view, () => view.Find(".ads-popup-secondary").Click());
         Assert.Empty(view.FindAll(".ads-popup"));
         Assert.Contains("A01", Codes(view));
 
-        view.InvokeAsync(() => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click()).Wait();
-        view.InvokeAsync(() => view.Find(".ads-popup-primary").Click()).Wait();
+        HostPage.Act(view, () => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click());
+        HostPage.Act(view, () => view.Find(".ads-popup-primary").Click());
 
         view.WaitForAssertion(() => Assert.Equal("A02", Codes(view)[0]));
         Assert.Empty(view.FindAll(".ads-popup"));
@@ -132,8 +132,8 @@ public class ArticleScreenTests : IAsyncLifetime
         using var page = new HostPage();
         var view = Open(page, "/articles");
 
-        view.InvokeAsync(() => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click()).Wait();
-        view.InvokeAsync(() => view.Find(".ads-popup-primary").Click()).Wait();
+        HostPage.Act(view, () => Row(view, "A01").QuerySelector("button[name=tt-delete-model]")!.Click());
+        HostPage.Act(view, () => view.Find(".ads-popup-primary").Click());
 
         var toasts = page.Scope.Resolve<AdsToastService>().Toasts;
         view.WaitForAssertion(() => Assert.Single(toasts));

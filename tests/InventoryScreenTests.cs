@@ -45,16 +45,12 @@ public class InventoryScreenTests : IAsyncLifetime
 
     private static void Choose<T>(IRenderedComponent<T> listing, string id, string codi) where T : IComponent
     {
-        Act(listing, () => listing.Find($"#{id} button.ads-combobox-toggle").Click());
-        Act(listing, () => listing.FindAll($"#{id} tr.ads-combobox-item").First(r => r.Children[0].TextContent.Trim() == codi).Click());
+        HostPage.Act(listing, () => listing.Find($"#{id} button.ads-combobox-toggle").Click());
+        HostPage.Act(listing, () => listing.FindAll($"#{id} tr.ads-combobox-item").First(r => r.Children[0].TextContent.Trim() == codi).Click());
     }
 
-    /// <summary>Finds and fires in one step, so no render comes in between.</summary>
-    private static void Act<T>(IRenderedComponent<T> listing, Action action) where T : IComponent =>
-        listing.InvokeAsync(action).Wait();
-
     private static void Click<T>(IRenderedComponent<T> listing, string text) where T : IComponent =>
-        Act(listing, () => listing.FindAll("button").First(b => b.TextContent.Trim() == text).Click());
+        HostPage.Act(listing, () => listing.FindAll("button").First(b => b.TextContent.Trim() == text).Click());
 
     private static List<string> Rows<T>(IRenderedComponent<T> listing, int column) where T : IComponent =>
         listing.FindAll("tr.ads-grid-row").Select(r => r.Children[column].TextContent.Trim()).ToList();
@@ -70,15 +66,15 @@ public class InventoryScreenTests : IAsyncLifetime
         Assert.Equal(new[] { "Actual", "Inventari a data fi", "Tancament de data" }, tipus.Select(l => l.TextContent.Trim()));
         Assert.True(listing.Find("#tipusinventari_radio input").HasAttribute("checked"));
         Assert.True(listing.Find("#datafi_dateedit").HasAttribute("disabled"));
-        Act(listing, () => listing.FindAll("#tipusinventari_radio input")[tipusAmbData].Change(true));
+        HostPage.Act(listing, () => listing.FindAll("#tipusinventari_radio input")[tipusAmbData].Change(true));
         Assert.False(listing.Find("#datafi_dateedit").HasAttribute("disabled"));
-        Act(listing, () => listing.FindAll("#tipusinventari_radio input")[0].Change(true));
+        HostPage.Act(listing, () => listing.FindAll("#tipusinventari_radio input")[0].Change(true));
 
         Choose(listing, "familiaini_combobox", "F2");
-        Act(listing, () => listing.Find("#articleini_combobox button.ads-combobox-toggle").Click());
+        HostPage.Act(listing, () => listing.Find("#articleini_combobox button.ads-combobox-toggle").Click());
         listing.WaitForAssertion(() => Assert.Equal(new[] { "B1", "Z1" },
             listing.FindAll("#articleini_combobox tr.ads-combobox-item").Select(r => r.Children[0].TextContent.Trim())));
-        Act(listing, () => listing.Find("#articleini_combobox button.ads-combobox-toggle").Click());
+        HostPage.Act(listing, () => listing.Find("#articleini_combobox button.ads-combobox-toggle").Click());
         Choose(listing, "familiaini_combobox", "F1");
 
         Click(listing, "Buscar");
@@ -87,7 +83,7 @@ public class InventoryScreenTests : IAsyncLifetime
         var sums = listing.FindAll("tr.ads-grid-group .ads-grid-summary[data-field=PreuCost]").Select(s => s.TextContent);
         Assert.Collection(sums, f1 => Assert.Contains(26m.ToString("N4"), f1), f2 => Assert.Contains(15m.ToString("N4"), f2));
 
-        Act(listing, () => listing.Find("#veureexistenciazero_checkbox").Change(true));
+        HostPage.Act(listing, () => listing.Find("#veureexistenciazero_checkbox").Change(true));
         Click(listing, "Buscar");
         listing.WaitForAssertion(() => Assert.Contains("Z1", Rows(listing, 3)));
     }
@@ -102,16 +98,16 @@ public class InventoryScreenTests : IAsyncLifetime
         var imprimir = () => listing.FindAll("button").First(b => b.TextContent.Trim() == "Imprimir");
         Assert.True(imprimir().HasAttribute("disabled"));
 
-        Act(listing, () => listing.FindAll("input.ads-grid-select")[0].Change(true));
-        Act(listing, () => listing.FindAll("input.ads-grid-select")[1].Change(true));
+        HostPage.Act(listing, () => listing.FindAll("input.ads-grid-select")[0].Change(true));
+        HostPage.Act(listing, () => listing.FindAll("input.ads-grid-select")[1].Change(true));
         Assert.False(imprimir().HasAttribute("disabled"));
-        Act(listing, () => imprimir().Click());
+        HostPage.Act(listing, () => imprimir().Click());
         Assert.Equal(opcions, listing.FindAll(".ads-popup .dx-radio-item").Select(l => l.TextContent.Trim()));
-        Act(listing, () => listing.Find(".ads-popup-secondary").Click());
+        HostPage.Act(listing, () => listing.Find(".ads-popup-secondary").Click());
         Assert.Empty(listing.FindAll(".ads-popup"));
 
-        Act(listing, () => imprimir().Click());
-        Act(listing, () => listing.Find(".ads-popup-primary").Click());
+        HostPage.Act(listing, () => imprimir().Click());
+        HostPage.Act(listing, () => listing.Find(".ads-popup-primary").Click());
         listing.WaitForAssertion(() => Assert.Equal($"{title} - Actual -", listing.Find(".report-title").TextContent.Trim()));
         Assert.Empty(listing.FindAll(".ads-popup"));
         Assert.Equal(new[]
@@ -122,7 +118,7 @@ public class InventoryScreenTests : IAsyncLifetime
         Assert.Equal(opcions[0], listing.Find(".report-print-type").TextContent.Trim());
         Assert.Equal(2, listing.FindAll("table.report-rows tbody tr").Count);
 
-        Act(listing, () => listing.Find(".ads-report-popup-close").Click());
+        HostPage.Act(listing, () => listing.Find(".ads-report-popup-close").Click());
         Assert.Empty(listing.FindAll(".ads-report-popup"));
     }
 

@@ -108,6 +108,10 @@ public sealed class HostPage : IDisposable
     public static void Settle<T>(IRenderedComponent<T> component) where T : IComponent =>
         component.InvokeAsync(() => { }).Wait();
 
+    /// <summary>Finds and fires in one step on the renderer, so no render comes in between.</summary>
+    public static void Act<T>(IRenderedComponent<T> component, Action action) where T : IComponent =>
+        component.InvokeAsync(action).Wait();
+
     public void Dispose()
     {
         Ctx.Dispose();
