@@ -10,16 +10,10 @@ namespace MyApp.Facade.UI
     /// <summary>Base of the screens' facades: keeps the session of the signed-in user.</summary>
     public abstract class BaseFacade
     {
-        protected readonly IServiceProvider serviceProvider;
-        protected readonly IHttpContextAccessor httpContextAccessor;
         protected readonly SessioDto sessioDto;
 
-        protected BaseFacade(IServiceProvider provider, IHttpContextAccessor ctxAccessor, ISessioInfoService sessioInfoService)
-        {
-            serviceProvider = provider;
-            httpContextAccessor = ctxAccessor;
+        protected BaseFacade(IServiceProvider provider, IHttpContextAccessor ctxAccessor, ISessioInfoService sessioInfoService) =>
             sessioDto = sessioInfoService?.GetSessio()!;
-        }
     }
 }
 
