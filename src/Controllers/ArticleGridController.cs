@@ -16,7 +16,7 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
     /// View controller behind the article grid: it builds the grid's data source, tracks the
     /// loading and delete-confirmation flags, and routes add, edit and clone to the article form.
     /// </summary>
-    public class ArticleGridController : IArticleGridController
+    public class ArticleGridController : IArticleGridController, IDisposable
     {
         #region Dependencies
 
@@ -94,20 +94,32 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
             // doesn't reopen or close the popup.
             this.SetUIFlags(true, this.MostrarEliminarModelPopupVisible);
 
-            var _data = await _facade
-                .LoadDataSourceAsync();
-
-            var data = _data;
-
-            DataSource = new EntityInstantFeedbackSource(options =>
+            try
             {
-                // Composite keys are joined with ';', so two keys such as CodiEmpresa and
-                // CodiArticle become "CodiEmpresa;CodiArticle".
-                options.KeyExpression = string.Join(";", KeyFieldNames);
-                options.QueryableSource = data;
-            });
+                var _data = await _facade
+                    .LoadDataSourceAsync();
 
-            this.SetUIFlags(false, this.MostrarEliminarModelPopupVisible);
+                // A failed load shows its message and leaves the grid with no rows.
+                if (!_data.Succeeded)
+                    this.DisplayToast(await Result<int>.FailAsync(0, _data.Messages.FirstOrDefault()!));
+
+                var data = _data.Data;
+
+                // The source being replaced is released first.
+                DataSource?.Dispose();
+                DataSource = new EntityInstantFeedbackSource(options =>
+                {
+                    // Composite keys are joined with ';', so two keys such as CodiEmpresa and
+                    // CodiArticle become "CodiEmpresa;CodiArticle".
+                    options.KeyExpression = string.Join(";", KeyFieldNames);
+                    options.QueryableSource = data;
+                });
+            }
+            finally
+            {
+                // The loading flag goes off even when the load throws.
+                this.SetUIFlags(false, this.MostrarEliminarModelPopupVisible);
+            }
 
             // Subscribers re-render only on this event, so it has to fire after both DataSource
             // and IsLoadingGrid are set.
@@ -272,7 +284,7 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
             {
                 if (disposing)
                 {
-
+                    DataSource?.Dispose();
                 }
 
                 _disposed = true;

@@ -13,6 +13,7 @@ using MyApp.Articles.StdSharedPlugin.Data.Responses;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
 using MyApp.Common.Enums;
 using MyApp.Common.Extensions;
+using MyApp.Common.Services;
 using System.ComponentModel.DataAnnotations;
 
 namespace MyApp.Articles.StdGridPlugin.Controllers
@@ -21,13 +22,15 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
     /// View controller for the inventory list grouped by family. It keeps the filter, the combo
     /// sources, the grid data and the report popup flags.
     /// </summary>
-    public class LlistatInventariAgrupatArticlesController : ILlistatInventariAgrupatArticlesController
+    public class LlistatInventariAgrupatArticlesController : ILlistatInventariAgrupatArticlesController, IDisposable
     {
         #region Dependencies
 
         private IStringLocalizer<ArticlesTranslation> _trad { get; set; }
 
         private ILlistatInventariAgrupatArticlesFacade _facade { get; set; }
+
+        private IAdsToastService _toastService { get; set; }
         #endregion
 
         #region Properties
@@ -87,10 +90,12 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
         public LlistatInventariAgrupatArticlesController(
             ILlistatInventariAgrupatArticlesFacade facade,
             IStringLocalizer<ArticlesTranslation> trad,
+            IAdsToastService toastService,
             ISessioInfoService sessioInfoService)
         {
             this._facade = facade ?? throw new ArgumentNullException("Facade not ijected");
             this._trad = trad ?? throw new ArgumentNullException("Trad not ijected");
+            this._toastService = toastService ?? throw new ArgumentNullException("ToastService not ijected");
 
             // Grid rows are keyed by company, article, family and warehouse, because one article
             // can appear once for each warehouse.
@@ -227,39 +232,51 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
             // values.
             this.SetUIFlags(true, this.IsMostrarReportValidationPopupVisible, this.IsReportPopupVisible);
 
-            // Null bounds fall back to open sentinels: -1 for the warehouse, and "." up to "ZZZ"
-            // for families, "." up to "ZZZZZZZZZZZZZZZ" for articles.
-            var codiMagatzem = Filter.Magatzem is not null ? Filter.Magatzem.CodiMagatzem : -1;
-            var codiFamiliaIni = Filter.FamiliaIni is not null ? Filter.FamiliaIni.CodiFamilia : ".";
-            var codiFamiliaFi = Filter.FamiliaFi is not null ? Filter.FamiliaFi.CodiFamilia : "ZZZ";
-            var codiArticleIni = Filter.ArticleIni is not null ? Filter.ArticleIni.CodiArticle : ".";
-            var codiArticleFi = Filter.ArticleFi is not null ? Filter.ArticleFi.CodiArticle : "ZZZZZZZZZZZZZZZ";
-
-            var _data = await _facade
-                .LoadDataSourceAsync(
-                    codiMagatzem,  
-                    codiFamiliaIni,   
-                    codiFamiliaFi,
-                    codiArticleIni,   
-                    codiArticleFi,    
-                    Filter.VeureExistenciaZero,
-                    Filter.CodiTipusInventari,
-                    Filter.DataFi
-                );
-
-            var data = _data;
-
-            DataSource = new EntityInstantFeedbackSource(options =>
+            try
             {
-                options.KeyExpression = string.Join(";", KeyFieldNames);
-                options.QueryableSource = data;
-            });
+                // Null bounds fall back to open sentinels: -1 for the warehouse, and "." up to "ZZZ"
+                // for families, "." up to "ZZZZZZZZZZZZZZZ" for articles.
+                var codiMagatzem = Filter.Magatzem is not null ? Filter.Magatzem.CodiMagatzem : -1;
+                var codiFamiliaIni = Filter.FamiliaIni is not null ? Filter.FamiliaIni.CodiFamilia : ".";
+                var codiFamiliaFi = Filter.FamiliaFi is not null ? Filter.FamiliaFi.CodiFamilia : "ZZZ";
+                var codiArticleIni = Filter.ArticleIni is not null ? Filter.ArticleIni.CodiArticle : ".";
+                var codiArticleFi = Filter.ArticleFi is not null ? Filter.ArticleFi.CodiArticle : "ZZZZZZZZZZZZZZZ";
 
-            // Grouping by family is applied to the grid each time the data source is rebuilt. It
-            // is skipped while GridRef is unset.
-            GridRef?.GroupBy("CodiFamilia");
+                var _data = await _facade
+                    .LoadDataSourceAsync(
+                        codiMagatzem,  
+                        codiFamiliaIni,   
+                        codiFamiliaFi,
+                        codiArticleIni,   
+                        codiArticleFi,    
+                        Filter.VeureExistenciaZero,
+                        Filter.CodiTipusInventari,
+                        Filter.DataFi
+                    );
 
-            this.SetUIFlags(false, this.IsMostrarReportValidationPopupVisible, this.IsReportPopupVisible);
+                // A failed load shows its message and leaves the grid with no rows.
+                if (!_data.Succeeded)
+                    _toastService.ShowToast(_data.Messages.FirstOrDefault() ?? string.Empty, AdsToastLevel.Error);
+
+                var data = _data.Data;
+
+                // The source being replaced is released first.
+                DataSource?.Dispose();
+                DataSource = new EntityInstantFeedbackSource(options =>
+                {
+                    options.KeyExpression = string.Join(";", KeyFieldNames);
+                    options.QueryableSource = data;
+                });
+
+                // Grouping by family is applied to the grid each time the data source is rebuilt. It
+                // is skipped while GridRef is unset.
+                GridRef?.GroupBy("CodiFamilia");
+            }
+            finally
+            {
+                // The loading flag goes off even when the load throws.
+                this.SetUIFlags(false, this.IsMostrarReportValidationPopupVisible, this.IsReportPopupVisible);
+            }
 
             this.OnStateChanged?.Invoke();
         }
@@ -386,7 +403,7 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
             {
                 if (disposing)
                 {
-
+                    DataSource?.Dispose();
                 }
 
                 _disposed = true;

@@ -10,6 +10,7 @@ using MyApp.Articles.StdSharedPlugin.Data.Responses;
 using MyApp.BlazorServer.Abstractions.ViewControllers;
 using MyApp.Common.Enums;
 using MyApp.Common.Extensions;
+using MyApp.Common.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,10 +33,12 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
         public LlistatInventariDetallatSerieLotController(
 				ILlistatInventariDetallatSerieLotFacade facade,
                 IStringLocalizer<ArticlesTranslation> trad,
+                IAdsToastService toastService,
                 MyApp.Application.Infrastructure.Auth.ISessioInfoService sessioInfoService)
         {
             _facade = facade ?? throw new ArgumentNullException("Facade not ijected");
             _trad = trad ?? throw new ArgumentNullException("Trad not ijected");
+            _toastService = toastService ?? throw new ArgumentNullException("ToastService not ijected");
             // The grid key is the composite of these five fields; InitGridAsync joins them with
             // ";" into the instant-feedback key expression, so renaming a data field means
             // updating this list.
@@ -65,6 +68,7 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
         #region Properties
         private IStringLocalizer<ArticlesTranslation> _trad { get; set; }
         private ILlistatInventariDetallatSerieLotFacade _facade { get; set; }
+        private IAdsToastService _toastService { get; set; }
         public event Action? OnStateChanged;
         public EntityInstantFeedbackSource DataSource { get; set; }
         public List<MagatzemMinimalRes> MagatzemsDataSource { get; private set; }
@@ -138,22 +142,35 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
         public async Task InitGridAsync()
         {
             SetUIFlags(true, IsMostrarReportValidationPopupVisible, IsReportPopupVisible);
-            // A null filter entry falls back to an open bound: warehouse -1, family from "." to
-            // "ZZZ", article from "." to fifteen Z's.
-            var codiMagatzem = Filter.Magatzem != null ? Filter.Magatzem.CodiMagatzem : -1;
-            var codiFamiliaIni = Filter.FamiliaIni != null ? Filter.FamiliaIni.CodiFamilia : ".";
-            var codiFamiliaFi = Filter.FamiliaFi != null ? Filter.FamiliaFi.CodiFamilia : "ZZZ";
-            var codiArticleIni = Filter.ArticleIni != null ? Filter.ArticleIni.CodiArticle : ".";
-            var codiArticleFi = Filter.ArticleFi != null ? Filter.ArticleFi.CodiArticle : "ZZZZZZZZZZZZZZZ";
-            var data = await this._facade.LoadDataSourceAsync(codiMagatzem, codiFamiliaIni, codiFamiliaFi, codiArticleIni, codiArticleFi, Filter.VeureExistenciaZero, Filter.CodiTipusInventari, Filter.DataFi );
-            this.DataSource = new EntityInstantFeedbackSource(e => {
-                e.KeyExpression = String.Join(";", KeyFieldNames);
-                e.QueryableSource = data;
-            });
-            // GridRef is null until the grid has rendered, so grouping is skipped on a call made
-            // before that.
-            this.GridRef?.GroupBy("CodiFamilia");
-            SetUIFlags(false, IsMostrarReportValidationPopupVisible, IsReportPopupVisible);
+            try
+            {
+                // A null filter entry falls back to an open bound: warehouse -1, family from "." to
+                // "ZZZ", article from "." to fifteen Z's.
+                var codiMagatzem = Filter.Magatzem != null ? Filter.Magatzem.CodiMagatzem : -1;
+                var codiFamiliaIni = Filter.FamiliaIni != null ? Filter.FamiliaIni.CodiFamilia : ".";
+                var codiFamiliaFi = Filter.FamiliaFi != null ? Filter.FamiliaFi.CodiFamilia : "ZZZ";
+                var codiArticleIni = Filter.ArticleIni != null ? Filter.ArticleIni.CodiArticle : ".";
+                var codiArticleFi = Filter.ArticleFi != null ? Filter.ArticleFi.CodiArticle : "ZZZZZZZZZZZZZZZ";
+                var result = await this._facade.LoadDataSourceAsync(codiMagatzem, codiFamiliaIni, codiFamiliaFi, codiArticleIni, codiArticleFi, Filter.VeureExistenciaZero, Filter.CodiTipusInventari, Filter.DataFi );
+                // A failed load shows its message and leaves the grid with no rows.
+                if (!result.Succeeded)
+                    _toastService.ShowToast(result.Messages.FirstOrDefault() ?? string.Empty, AdsToastLevel.Error);
+                var data = result.Data;
+                // The source being replaced is released first.
+                this.DataSource?.Dispose();
+                this.DataSource = new EntityInstantFeedbackSource(e => {
+                    e.KeyExpression = String.Join(";", KeyFieldNames);
+                    e.QueryableSource = data;
+                });
+                // GridRef is null until the grid has rendered, so grouping is skipped on a call made
+                // before that.
+                this.GridRef?.GroupBy("CodiFamilia");
+            }
+            finally
+            {
+                // The loading flag goes off even when the load throws.
+                SetUIFlags(false, IsMostrarReportValidationPopupVisible, IsReportPopupVisible);
+            }
             OnStateChanged?.Invoke();
         }
 
@@ -253,7 +270,7 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
         #region Dispose pattern
 
         /// <summary>
-        /// Dispose has nothing to release; it only guards against running twice.
+        /// Dispose releases the grid's data source; it only runs once.
         /// </summary>
         private bool _disposed = false;
 
@@ -269,7 +286,7 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
             {
                 if (disposing)
                 {
-
+                    DataSource?.Dispose();
                 }
                 _disposed = true;
             }

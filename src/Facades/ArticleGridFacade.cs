@@ -35,16 +35,16 @@ public class ArticleGridFacade : BaseFacade, IArticleGridFacade
   #endregion
   #region Obtenir Article
 
-  public async Task<IQueryable<ObtenirArticlesTabularRes>> LoadDataSourceAsync()
+  public async Task<Result<IQueryable<ObtenirArticlesTabularRes>>> LoadDataSourceAsync()
   {
     var request = new ObtenirArticlesTabularReq
     {
       CodiEmpresa = sessioDto.CodiEmpresa,
     };
-    // Only Data is returned; a failed Result gives the caller null and its message is dropped.
+    // The whole Result is returned, so a failure reaches the caller with its message.
     Result<IQueryable<ObtenirArticlesTabularRes>> result = await _mediator.Send(request);
 
-    return result.Data;
+    return result;
   }
   #endregion
 

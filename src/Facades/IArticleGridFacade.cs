@@ -14,9 +14,10 @@ namespace MyApp.Articles.StdGridPlugin.Facades;
 public interface IArticleGridFacade {
 
     /// <summary>
-    /// Returns a queryable so the grid can compose paging and filtering before the query runs.
+    /// Returns a queryable so the grid can compose paging and filtering before the query runs; a
+    /// failed result carries the handler's message.
     /// </summary>
-    public Task<IQueryable<ObtenirArticlesTabularRes>> LoadDataSourceAsync();
+    public Task<Result<IQueryable<ObtenirArticlesTabularRes>>> LoadDataSourceAsync();
 
     /// <summary>
     /// Only the article code is passed; the company part of the key has to be supplied by the

@@ -8,6 +8,7 @@ using MyApp.Application.Features.MagatzemFeatures.Projections;
 using MyApp.Application.Features.FamiliaFeatures.Projections;
 using MyApp.Application.Features.ArticleFeatures.Projections;
 using MyApp.Common.Enums;
+using MyApp.Common.Wrapper;
 
 namespace MyApp.Articles.StdGridPlugin.Facades;
 
@@ -19,7 +20,7 @@ public interface ILlistatInventariAgrupatArticlesFacade {
     /// The family and article bounds are paired first and last values; veureExistenciaZero decides
     /// whether zero-stock rows are included, and stock is taken as of dataFi.
     /// </summary>
-    public Task<IQueryable<ObtenirLlistatInventariAgrupatArticlesTabularRes>> LoadDataSourceAsync(int codiMagatzem, string codiFamiliaIni, string codiFamiliaFi, string codiArticleIni, string codiArticleFi, bool veureExistenciaZero, TipusInventariEnum codiTipusInventari, DateTime dataFi);
+    public Task<Result<IQueryable<ObtenirLlistatInventariAgrupatArticlesTabularRes>>> LoadDataSourceAsync(int codiMagatzem, string codiFamiliaIni, string codiFamiliaFi, string codiArticleIni, string codiArticleFi, bool veureExistenciaZero, TipusInventariEnum codiTipusInventari, DateTime dataFi);
 
 
 

@@ -8,6 +8,7 @@ using MyApp.Application.Features.MagatzemFeatures.Projections;
 using MyApp.Application.Features.FamiliaFeatures.Projections;
 using MyApp.Application.Features.ArticleFeatures.Projections;
 using MyApp.Common.Enums;
+using MyApp.Common.Wrapper;
 
 namespace MyApp.Articles.StdGridPlugin.Facades;
 
@@ -18,7 +19,7 @@ public interface ILlistatInventariDetallatSerieLotFacade {
     /// <summary>
     /// Same parameters as the grouped listing, but each row is broken down by serial or lot.
     /// </summary>
-    public Task<IQueryable<ObtenirLlistatInventariDetallatSerieLotTabularRes>> LoadDataSourceAsync(int codiMagatzem, string codiFamiliaIni, string codiFamiliaFi, string codiArticleIni, string codiArticleFi, bool veureExistenciaZero, TipusInventariEnum codiTipusInventari, DateTime dataFi);
+    public Task<Result<IQueryable<ObtenirLlistatInventariDetallatSerieLotTabularRes>>> LoadDataSourceAsync(int codiMagatzem, string codiFamiliaIni, string codiFamiliaFi, string codiArticleIni, string codiArticleFi, bool veureExistenciaZero, TipusInventariEnum codiTipusInventari, DateTime dataFi);
 
 
 

@@ -54,7 +54,7 @@ public class LlistatInventariAgrupatArticlesFacade : BaseFacade, ILlistatInventa
   /// Every filter is passed through unchanged; how ranges and the warehouse code are read is left
   /// to the request handler.
   /// </summary>
-  public async Task<IQueryable<ObtenirLlistatInventariAgrupatArticlesTabularRes>> LoadDataSourceAsync(
+  public async Task<Result<IQueryable<ObtenirLlistatInventariAgrupatArticlesTabularRes>>> LoadDataSourceAsync(
     int codiMagatzem
   , string codiFamiliaIni
   , string codiFamiliaFi
@@ -77,10 +77,10 @@ public class LlistatInventariAgrupatArticlesFacade : BaseFacade, ILlistatInventa
       , CodiTipusInventari = codiTipusInventari
       , DataFi = dataFi
     };
-    // Only Data is returned, so a failed Result reaches the grid as null and its message is lost.
+    // The whole Result is returned, so a failure reaches the caller with its message.
     Result<IQueryable<ObtenirLlistatInventariAgrupatArticlesTabularRes>> result = await _mediator.Send(request);
 
-    return result.Data;
+    return result;
   }
 
   public async Task<List<MagatzemMinimalRes>> MagatzemCmbDataAsync()

@@ -53,7 +53,7 @@ public class LlistatInventariDetallatSerieLotFacade : BaseFacade, ILlistatInvent
   /// <summary>
   /// Same filter set as the grouped list; only the request type and row type differ.
   /// </summary>
-  public async Task<IQueryable<ObtenirLlistatInventariDetallatSerieLotTabularRes>> LoadDataSourceAsync(
+  public async Task<Result<IQueryable<ObtenirLlistatInventariDetallatSerieLotTabularRes>>> LoadDataSourceAsync(
     int codiMagatzem
   , string codiFamiliaIni
   , string codiFamiliaFi
@@ -76,10 +76,10 @@ public class LlistatInventariDetallatSerieLotFacade : BaseFacade, ILlistatInvent
       , CodiTipusInventari = codiTipusInventari
       , DataFi = dataFi
     };
-    // Only Data is returned, so a failed Result reaches the grid as null and its message is lost.
+    // The whole Result is returned, so a failure reaches the caller with its message.
     Result<IQueryable<ObtenirLlistatInventariDetallatSerieLotTabularRes>> result = await _mediator.Send(request);
 
-    return result.Data;
+    return result;
   }
 
   public async Task<List<MagatzemMinimalRes>> MagatzemCmbDataAsync()

@@ -41,9 +41,9 @@ public class ArticleGridViewBase : ComponentBase
         // ReloadSettings false.
         if (QueryHelpers.ParseQuery(uri.Query).TryGetValue("reloadSettings", out var _reloadSettings))
         {
-            // Convert.ToBoolean accepts only "true" or "false", in any case. Any other text throws
-            // a FormatException during initialization.
-            ReloadSettings = Convert.ToBoolean((string?)_reloadSettings);
+            // Only "true" or "false", in any case, is read; any other text leaves ReloadSettings
+            // false.
+            bool.TryParse((string?)_reloadSettings, out ReloadSettings);
         }
     }
 

@@ -4,7 +4,7 @@ using System.Collections;
 namespace DevExpress.Data.Linq
 {
     /// <summary>Data source of a grid: the grid enumerates QueryableSource (null: no rows).</summary>
-    public class EntityInstantFeedbackSource
+    public class EntityInstantFeedbackSource : IDisposable
     {
         private List<object>? _rows;
 
@@ -15,6 +15,13 @@ namespace DevExpress.Data.Linq
         /// <summary>The rows of the query, read once on first use.</summary>
         internal IReadOnlyList<object> Rows =>
             _rows ??= Options.QueryableSource is IEnumerable q ? Enumerable.Cast<object>(q).ToList() : new();
+
+        /// <summary>Releases the query and the rows read from it; a disposed source has no rows.</summary>
+        public void Dispose()
+        {
+            _rows = null;
+            Options.QueryableSource = null;
+        }
     }
 
     public class EntityInstantFeedbackSourceOptions
