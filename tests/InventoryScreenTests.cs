@@ -47,6 +47,8 @@ public class InventoryScreenTests : IAsyncLifetime
     {
         HostPage.Act(listing, () => listing.Find($"#{id} button.ads-combobox-toggle").Click());
         HostPage.Act(listing, () => listing.FindAll($"#{id} tr.ads-combobox-item").First(r => r.Children[0].TextContent.Trim() == codi).Click());
+        // The drop-down closes only once the selection handler has reloaded the articles.
+        listing.WaitForAssertion(() => Assert.Empty(listing.FindAll($"#{id} tr.ads-combobox-item")));
     }
 
     private static void Click<T>(IRenderedComponent<T> listing, string text) where T : IComponent =>
