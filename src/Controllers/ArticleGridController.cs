@@ -101,7 +101,7 @@ namespace MyApp.Articles.StdGridPlugin.Controllers
 
                 // A failed load shows its message and leaves the grid with no rows.
                 if (!_data.Succeeded)
-                    this.DisplayToast(await Result<int>.FailAsync(0, _data.Messages.FirstOrDefault()!));
+                    this._toastService.ShowToast(_data.Messages.FirstOrDefault() ?? string.Empty, AdsToastLevel.Error);
 
                 var data = _data.Data;
 
